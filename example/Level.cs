@@ -57,8 +57,6 @@ public class Level
             behavior.createThis = models;
             behavior.blood = blood;
         }
-        // Zombies start well away from the player along x, since they measure their stop in x and y.
-        GameObject[] spots = Points("ZombiePosition", 15, k => new Vector3(10 + k, 0, 0));
         scene.creator = new GameObject("ZombieCreator").AddComponent<ZombieCreator>();
         scene.creator.createThis = zombies;
         scene.creator.showLevelUp = scene.levelUp = new GameObject("LevelUpPanel");
@@ -69,11 +67,13 @@ public class Level
         scene.creator.cameraFollow = scene.followCamera = new GameObject("FollowCamera");
         scene.creator.playerObject = scene.player;
         scene.creator.playerPositionObjects = Points("PlayerPosition", 15, k => new Vector3(0, 0, 0.1f * k));
-        scene.creator.zombiesPositionArrayLevel1 = spots[..1];
-        scene.creator.zombiesPositionArrayLevel2 = spots[..3];
-        scene.creator.zombiesPositionArrayLevel3 = spots[..5];
-        scene.creator.zombiesPositionArrayLevel4 = spots[..7];
-        scene.creator.zombiesPositionArrayLevel5 = spots;
+        // Zombies start well away from the player along x, since they measure their stop in x and y.
+        GameObject[] Spots(int level, int count) => Points($"Level{level}ZombiePosition", count, k => new Vector3(10 + k, 0, 0.2f * level));
+        scene.creator.zombiesPositionArrayLevel1 = Spots(1, 1);
+        scene.creator.zombiesPositionArrayLevel2 = Spots(2, 3);
+        scene.creator.zombiesPositionArrayLevel3 = Spots(3, 5);
+        scene.creator.zombiesPositionArrayLevel4 = Spots(4, 7);
+        scene.creator.zombiesPositionArrayLevel5 = Spots(5, 15);
         scene.zombieCamera = new GameObject("ZombieCamera").AddComponent<ShowZombieCameraJS>();
         scene.zombieCamera.speedOfCamera = 10;
         scene.zombieCamera.levelSpeed = new[] { 1f, 1.25f, 1.5f, 1.75f, 2f };
