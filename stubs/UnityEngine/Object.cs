@@ -54,12 +54,8 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the script's own method of that name, if it has one, as Unity does.</summary>
-        internal bool Call(string method)
-        {
-            var found = GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, Type.EmptyTypes);
-            found?.Invoke(this, null);
-            return found != null;
-        }
+        internal void Call(string method) =>
+            GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, Type.EmptyTypes)?.Invoke(this, null);
     }
 
     public class GameObject : Object
@@ -125,7 +121,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static float time;
 
-        internal static IEnumerable<GameObject> Live() => objects.Where(o => o.activeSelf && !o.destroyed);
+        internal static IEnumerable<GameObject> Live(IEnumerable<GameObject> among = null) => (among ?? objects).Where(o => o.activeSelf);
 
         /// <summary>Empties the scene between runs.</summary>
         public static void Clear()
@@ -150,13 +146,12 @@ namespace UnityEngine
                 script.Call("Start");
             }
             foreach (var script in Scripts(present).Where(s => s.started)) script.Call("Update");
-            foreach (var animation in present.Where(o => o.activeSelf && !o.destroyed).SelectMany(o => o.components.OfType<Animation>()))
+            foreach (var animation in Live(present).SelectMany(o => o.components.OfType<Animation>()))
                 animation.Advance(Time.deltaTime);
             foreach (var obj in objects.Where(o => o.destroyAt <= time).ToArray()) DestroyNow(obj);
         }
 
-        static IEnumerable<MonoBehaviour> Scripts(GameObject[] present) =>
-            present.SelectMany(o => o.components.OfType<MonoBehaviour>().Where(s => o.activeSelf && !o.destroyed));
+        static IEnumerable<MonoBehaviour> Scripts(GameObject[] present) => Live(present).SelectMany(o => o.components.OfType<MonoBehaviour>());
 
         static void DestroyNow(GameObject obj)
         {
