@@ -67,7 +67,6 @@ public class Level
         scene.creator.cameraFollow = scene.followCamera = new GameObject("FollowCamera");
         scene.creator.playerObject = scene.player;
         scene.creator.playerPositionObjects = Points("PlayerPosition", 15, k => new Vector3(0, 0, 0.1f * k));
-        // Zombies start well away from the player along x, since they measure their stop in x and y.
         GameObject[] Spots(int level, int count) => Points($"Level{level}ZombiePosition", count, k => new Vector3(10 + k, 0, 0.2f * level));
         scene.creator.zombiesPositionArrayLevel1 = Spots(1, 1);
         scene.creator.zombiesPositionArrayLevel2 = Spots(2, 3);

@@ -84,9 +84,8 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
     {
         if (!this.zombiePositionSet)
         {
-            // The Vector2 casts keep x and y and drop z. The first frame within 3 units records
-            // the stop point.
-            if (!(UnityEngine.Vector2.Distance((UnityEngine.Vector2)this.transform.position, (UnityEngine.Vector2)this.playerObject.transform.position) >= 3f))
+            // The first frame within 3 units records the stop point.
+            if (!(UnityEngine.Vector3.Distance(this.transform.position, this.playerObject.transform.position) >= 3f))
             {
                 this.zombiePositionSet = true;
                 this.zombiePositionToGenerateAfterHit = this.transform.position;
@@ -95,7 +94,7 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         }
         // Once the stop point is recorded, a zombie closer than 2 units is put back there, so it
         // cannot walk into the player.
-        if (!(UnityEngine.Vector2.Distance((UnityEngine.Vector2)this.transform.position, (UnityEngine.Vector2)this.playerObject.transform.position) >= 2f) && this.zombiePositionSet)
+        if (!(UnityEngine.Vector3.Distance(this.transform.position, this.playerObject.transform.position) >= 2f) && this.zombiePositionSet)
         {
             this.transform.position = this.zombiePositionToGenerateAfterHit;
         }

@@ -181,6 +181,12 @@ public class JobTests
         zombie.transform.position = scene.player.transform.position;
         Frames(1);
         Assert.InRange(Vector3.Distance(zombie.transform.position, scene.player.transform.position), 2.8f, 3.1f);
+        // Far along z but in line in x and y: it has not reached its stop yet and walks on.
+        zombie.zombiePositionSet = false;
+        Vector3 at = scene.player.transform.position;
+        zombie.transform.position = new Vector3(at.x, at.y, at.z + 10);
+        Frames(50);
+        Assert.InRange(Vector3.Distance(zombie.transform.position, at), 9.3f, 9.7f);
         zombie.transform.position = new Vector3(0, -20, 0);
         Frames(1);
         Assert.Equal(1, Constants.ZombieKilledTillNow);

@@ -79,21 +79,6 @@ namespace UnityEngine
             float distance = Distance(current, target);
             return distance <= maxDistanceDelta ? target : current.Plus(target.Minus(current).Times(maxDistanceDelta / distance));
         }
-
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-    }
-
-    public struct Vector2
-    {
-        readonly float x, y;
-
-        internal Vector2(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-        }
-
-        public static float Distance(Vector2 a, Vector2 b) => MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
     }
 
     /// <summary>An orientation; the default value is the identity.</summary>
