@@ -57,7 +57,7 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         this.zombieState = 2;
         // With three prefabs and value 0.5, Ceil(1.5) is 2, and minus 1 gives index 1.
         this.rndNr = UnityEngine.Mathf.Ceil(UnityEngine.Random.value * this.createThis.Length);
-        this.rndNr--;
+        if (this.rndNr > 0) this.rndNr--;
         this.Zombie = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.createThis[(int)this.rndNr], this.transform.position, this.transform.rotation);
         // Parented so the model follows this object's moves and turns.
         this.Zombie.transform.parent = this.transform;

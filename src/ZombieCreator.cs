@@ -94,7 +94,7 @@ if(Constants.StageNo ==2)
 						// Ceil(value*Length)-1 gives 0..Length-1; with Length 4 and value 0.6,
 						// Ceil(2.4)=3, minus 1 gives index 2.
 						rndNr = Mathf.Ceil(Random.value * createThis.Length);
-						rndNr -=1;
+						if(rndNr > 0) rndNr -=1;
 					// Every boss spawns at the first level-1 position, whatever the level.
 					Instantiate(createThis[(int)rndNr], zombiesPositionArrayLevel1[0].transform.position, transform.rotation );
 					Constants.zombieCreatedTillNow ++;
@@ -108,7 +108,7 @@ if(Constants.StageNo ==2)
 			{	
 				Constants.zombieCreatedTillNow ++;
 		 	 rndNr = Mathf.Ceil(Random.value * createThis.Length);
-			rndNr -=1;
+			if(rndNr > 0) rndNr -=1;
 			// Count was raised first, so Count-1 picks this enemy's slot; each level array needs
 			// at least totalZombiesToCreate entries.
 			if(Constants.LevelNo==1)ShowZombieCameraJS.zombie=(GameObject)Instantiate(createThis[(int)rndNr], zombiesPositionArrayLevel1[Constants.zombieCreatedTillNow-1].transform.position, transform.rotation );
