@@ -63,21 +63,14 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         this.Zombie.transform.parent = this.transform;
         this.Zombie.animation.CrossFade("shamble", 0.3f);
         this.playerObject = UnityEngine.GameObject.FindGameObjectWithTag("Player");
-        UnityEngine.AnimationState animationState = this.Zombie.animation["shamble"];
         // Movement clips loop. Reactions play Once so the clips queued after them can start.
-        animationState.wrapMode = UnityEngine.WrapMode.Loop;
-        UnityEngine.AnimationState animationState2 = this.Zombie.animation["crawl"];
-        animationState2.wrapMode = UnityEngine.WrapMode.Loop;
-        UnityEngine.AnimationState animationState3 = this.Zombie.animation["hit1"];
-        animationState3.wrapMode = UnityEngine.WrapMode.Once;
-        UnityEngine.AnimationState animationState4 = this.Zombie.animation["fallBack"];
-        animationState4.wrapMode = UnityEngine.WrapMode.Once;
-        UnityEngine.AnimationState animationState5 = this.Zombie.animation["standUp"];
-        animationState5.wrapMode = UnityEngine.WrapMode.Once;
-        UnityEngine.AnimationState animationState6 = this.Zombie.animation["attack1"];
-        animationState6.wrapMode = UnityEngine.WrapMode.Loop;
-        UnityEngine.AnimationState animationState7 = this.Zombie.animation["idle"];
-        animationState7.wrapMode = UnityEngine.WrapMode.Loop;
+        this.Zombie.animation["shamble"].wrapMode = UnityEngine.WrapMode.Loop;
+        this.Zombie.animation["crawl"].wrapMode = UnityEngine.WrapMode.Loop;
+        this.Zombie.animation["hit1"].wrapMode = UnityEngine.WrapMode.Once;
+        this.Zombie.animation["fallBack"].wrapMode = UnityEngine.WrapMode.Once;
+        this.Zombie.animation["standUp"].wrapMode = UnityEngine.WrapMode.Once;
+        this.Zombie.animation["attack1"].wrapMode = UnityEngine.WrapMode.Loop;
+        this.Zombie.animation["idle"].wrapMode = UnityEngine.WrapMode.Loop;
     }
 
     public virtual void Update()
@@ -98,7 +91,7 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         {
             this.transform.position = this.zombiePositionToGenerateAfterHit;
         }
-        if ((bool)this.playerObject)
+        if (this.playerObject)
         {
             this.transform.LookAt(this.playerObject.transform);
         }
@@ -147,8 +140,6 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
 
     public virtual void ZombieHitted()
     {
-        // (int)0.7 truncates to 0, so HPCD is set to 0 here.
-        float num = 0.7f;
         UnityEngine.Debug.Log("Message Recieved");
         UnityEngine.Object.Instantiate(this.blood, this.transform.position, this.transform.rotation);
         // This is checked before the decrement, so the hit that leaves HP at 1 does not also set
@@ -163,7 +154,8 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
             this.stateChangerCD = 0.7f;
             // This gives 8 or 9, and 7 when value is exactly 0.
             this.zombieState = (int)(7 + UnityEngine.Mathf.Ceil(UnityEngine.Random.value * 2));
-            this.HPCD = (int)num;
+            // (int)0.7f truncates to 0, so HPCD is set to 0 here.
+            this.HPCD = (int)0.7f;
             this.HP--;
         }
     }
