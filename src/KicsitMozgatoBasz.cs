@@ -26,9 +26,9 @@ public class KicsitMozgatoBasz : UnityEngine.MonoBehaviour
         }
         if (this.transform.position.z > this.curZ + 0.007f)
         {
-            UnityEngine.Vector3 position3 = this.transform.position;
-            position3.z = this.curZ;
-            this.transform.position = position3;
+            UnityEngine.Vector3 position = this.transform.position;
+            position.z = this.curZ;
+            this.transform.position = position;
         }
     }
 

@@ -68,7 +68,7 @@ public class ShowZombieCameraJS : UnityEngine.MonoBehaviour
                 {
                     // Example: speed 5, deltaTime 0.02 and levelSpeed 1.5 give 0.15 units per
                     // frame. LevelNo 1 reads levelSpeed[0].
-                    float num = this.speedOfCamera * UnityEngine.Time.deltaTime * this.levelSpeed[Constants.LevelNo - 1];
+                    float step = this.speedOfCamera * UnityEngine.Time.deltaTime * this.levelSpeed[Constants.LevelNo - 1];
                     if (this.moveForward)
                     {
                         // The check runs before the move, so the phase switches on the frame after
@@ -80,7 +80,7 @@ public class ShowZombieCameraJS : UnityEngine.MonoBehaviour
                         }
                         // Aims and moves at a point 1 unit above the zombie's origin.
                         this.transform.LookAt(new UnityEngine.Vector3(ShowZombieCameraJS.zombie.transform.position.x, ShowZombieCameraJS.zombie.transform.position.y + 1, ShowZombieCameraJS.zombie.transform.position.z));
-                        this.transform.position = UnityEngine.Vector3.MoveTowards(this.transform.position, new UnityEngine.Vector3(ShowZombieCameraJS.zombie.transform.position.x, ShowZombieCameraJS.zombie.transform.position.y + 1, ShowZombieCameraJS.zombie.transform.position.z), num);
+                        this.transform.position = UnityEngine.Vector3.MoveTowards(this.transform.position, new UnityEngine.Vector3(ShowZombieCameraJS.zombie.transform.position.x, ShowZombieCameraJS.zombie.transform.position.y + 1, ShowZombieCameraJS.zombie.transform.position.z), step);
                     }
                     else if (this.moveBack)
                     {
@@ -96,7 +96,7 @@ public class ShowZombieCameraJS : UnityEngine.MonoBehaviour
                             this.PlayerObj.transform.LookAt(ShowZombieCameraJS.zombie.transform);
                         }
                         this.transform.LookAt(new UnityEngine.Vector3(ShowZombieCameraJS.zombie.transform.position.x, ShowZombieCameraJS.zombie.transform.position.y + 1, ShowZombieCameraJS.zombie.transform.position.z));
-                        this.transform.position = UnityEngine.Vector3.MoveTowards(this.transform.position, this.PlayerObj.transform.position, num);
+                        this.transform.position = UnityEngine.Vector3.MoveTowards(this.transform.position, this.PlayerObj.transform.position, step);
                     }
                 }
             }
