@@ -78,7 +78,7 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         if (!this.zombiePositionSet)
         {
             // The first frame within 3 units records the stop point.
-            if (!(UnityEngine.Vector3.Distance(this.transform.position, this.playerObject.transform.position) >= 3f))
+            if (UnityEngine.Vector3.Distance(this.transform.position, this.playerObject.transform.position) < 3f)
             {
                 this.zombiePositionSet = true;
                 this.zombiePositionToGenerateAfterHit = this.transform.position;
@@ -87,7 +87,7 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         }
         // Once the stop point is recorded, a zombie closer than 2 units is put back there, so it
         // cannot walk into the player.
-        if (!(UnityEngine.Vector3.Distance(this.transform.position, this.playerObject.transform.position) >= 2f) && this.zombiePositionSet)
+        if (UnityEngine.Vector3.Distance(this.transform.position, this.playerObject.transform.position) < 2f && this.zombiePositionSet)
         {
             this.transform.position = this.zombiePositionToGenerateAfterHit;
         }
@@ -97,7 +97,7 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         }
         // Shamble moves 1 unit/s, and crawl and attack1 move 0.5 unit/s. They move only while the
         // model is more than 2.8 units from the player.
-        if (this.Zombie.animation.IsPlaying("shamble") && !(UnityEngine.Vector3.Distance(this.Zombie.transform.position, this.playerObject.transform.position) <= 2.8f))
+        if (this.Zombie.animation.IsPlaying("shamble") && UnityEngine.Vector3.Distance(this.Zombie.transform.position, this.playerObject.transform.position) > 2.8f)
         {
             this.transform.Translate(0, 0, 1 * UnityEngine.Time.deltaTime);
         }
@@ -105,7 +105,7 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         {
             this.transform.Translate(0, 0, 0 * UnityEngine.Time.deltaTime);
         }
-        if (this.Zombie.animation.IsPlaying("crawl") && !(UnityEngine.Vector3.Distance(this.Zombie.transform.position, this.playerObject.transform.position) <= 2.8f))
+        if (this.Zombie.animation.IsPlaying("crawl") && UnityEngine.Vector3.Distance(this.Zombie.transform.position, this.playerObject.transform.position) > 2.8f)
         {
             this.transform.Translate(0, 0, 0.5f * UnityEngine.Time.deltaTime);
         }
@@ -113,7 +113,7 @@ public class ZombieBasicBehavior : UnityEngine.MonoBehaviour
         {
             this.transform.Translate(0, 0, 0 * UnityEngine.Time.deltaTime);
         }
-        if (this.Zombie.animation.IsPlaying("attack1") && !(UnityEngine.Vector3.Distance(this.Zombie.transform.position, this.playerObject.transform.position) <= 2.8f))
+        if (this.Zombie.animation.IsPlaying("attack1") && UnityEngine.Vector3.Distance(this.Zombie.transform.position, this.playerObject.transform.position) > 2.8f)
         {
             this.transform.Translate(0, 0, 0.5f * UnityEngine.Time.deltaTime);
         }
